@@ -9,7 +9,7 @@ public class MainScript : MonoBehaviour
     /// Counts sponsored presses; it is never reset, so after the arrow shows every further press
     /// opens the store link.
     /// </summary>
-    private int i = 0;
+    private int sponsorPressCount = 0;
 
     public Toggle poToggle;
 
@@ -99,22 +99,22 @@ public class MainScript : MonoBehaviour
 
         // With two sponsor clips, presses 1 and 2 play them, press 3 shows the arrow, and press 4
         // onward opens link 0.
-        if (i < sponsorSounds.Length)
+        if (sponsorPressCount < sponsorSounds.Length)
         {
-            audioSource.PlayOneShot(sponsorSounds[i]);
+            audioSource.PlayOneShot(sponsorSounds[sponsorPressCount]);
         }
-        else if (i == sponsorSounds.Length)
+        else if (sponsorPressCount == sponsorSounds.Length)
         {
             gpArrow.SetActive(true);
         }
-        else if (i > sponsorSounds.Length)
+        else if (sponsorPressCount > sponsorSounds.Length)
         {
             GoToLink(0);
         }
 
         // The increment runs on every branch, so the counter keeps growing past the sponsor
         // length.
-        i++;    
+        sponsorPressCount++;    
     }    
 
 
@@ -162,10 +162,7 @@ public class MainScript : MonoBehaviour
         {
             audioSource.Stop();
         }
-        int i;
-        // The local i hides the sponsor counter field, so random presses leave the sponsor
-        // sequence alone.
-        i = Random.RandomRange(0, clip.Length);
+        int i = Random.RandomRange(0, clip.Length);
         audioSource.PlayOneShot(clip[i]);
     }
 
