@@ -37,18 +37,15 @@ public class ColorManager : MonoBehaviour
     /// </summary>
     private string RandomColorString(string cleanText)
     {
-        string order = string.Empty;
-        string theseColors = string.Empty;
+        string coloredText = string.Empty;
         foreach (var chr in cleanText)
         {
             // The int overload excludes the upper bound, so any index into colorArray is valid; an
             // empty array would throw here.
-            var colId = Random.Range(0, colorArray.Length);
-            var color = colorArray[colId];
-            theseColors = ColorUtility.ToHtmlStringRGBA(color);
-            order = order + "<color=#" + theseColors + ">" + chr + "</color>";
+            var color = colorArray[Random.Range(0, colorArray.Length)];
+            coloredText = coloredText + "<color=#" + ColorUtility.ToHtmlStringRGBA(color) + ">" + chr + "</color>";
         }
-        return order;
+        return coloredText;
 
     }    
 
